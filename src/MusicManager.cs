@@ -7,7 +7,7 @@ public class MusicManager : MonoBehaviour {
 	public AudioClip MountainWorldSong;
 	public AudioSource audioSource;
 	
-	private MusicManager instance;
+	private static MusicManager instance;
 	private int oldCampaingID = -1;
 	
 	void Awake () {

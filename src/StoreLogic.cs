@@ -17,6 +17,7 @@ public class StoreLogic : MonoBehaviour {
 		}
 
 		// The store is set up with the items defined in AndroidPurchases.
+		StoreEvents.OnSoomlaStoreInitialized += onSoomlaStoreInitialized;
 		SoomlaStore.Initialize(new AndroidPurchases());
 
 
