@@ -14,11 +14,7 @@ public static class MapDatabase {
 	}
 
 	public static int LoadStars(int first, int last) {
-		int sum = 0;
-		for (int level = first; level <= last; level++) {
-			sum += LoadStars(level);
-		}
-		return sum;
+		return Sum("Stars", first, last);
 	}
 
 	public static float LoadTimes(int first, int last) {
@@ -30,19 +26,19 @@ public static class MapDatabase {
 	}
 
 	public static int LoadClicks(int first, int last) {
-		int sum = 0;
-		for (int level = first; level <= last; level++) {
-			sum += PlayerPrefs.GetInt("Clicks" + level);
-		}
-		return sum;
+		return Sum("Clicks", first, last);
 	}
 
 	public static int LevelsUnlocked(int first, int last) {
-		int count = 0;
+		return Sum("Unlocked", first, last);
+	}
+
+	static int Sum(string key, int first, int last) {
+		int sum = 0;
 		for (int level = first; level <= last; level++) {
-			count += PlayerPrefs.GetInt("Unlocked" + level);
+			sum += PlayerPrefs.GetInt(key + level);
 		}
-		return count;
+		return sum;
 	}
 
 	public static int SkipsLeft() {
