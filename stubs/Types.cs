@@ -25,10 +25,6 @@ namespace UnityEngine {
 			get { return MathF.Sqrt(sqrMagnitude); }
 		}
 
-		public static Vector2 operator +(Vector2 a, Vector2 b) {
-			return new Vector2(a.x + b.x, a.y + b.y);
-		}
-
 		public static Vector2 operator -(Vector2 a, Vector2 b) {
 			return new Vector2(a.x - b.x, a.y - b.y);
 		}
@@ -51,10 +47,6 @@ namespace UnityEngine {
 			this.x = x;
 			this.y = y;
 			this.z = z;
-		}
-
-		public static Vector3 zero {
-			get { return new Vector3(0, 0, 0); }
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) {
