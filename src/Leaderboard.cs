@@ -56,13 +56,14 @@ public class Leaderboard : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// This only refreshes the snapshot; the slots are filled in OnEnable.
+		// A change found against the snapshot refills the slots as OnEnable does.
 		if (oldLogin != FB.IsLoggedIn || 
 		    !oldList.SequenceEqual(FacebookMedia.FacebookScores) ||
 		    oldCountImages != FacebookMedia.friendImages.Count) {
 			oldLogin = FB.IsLoggedIn;
-			oldList = FacebookMedia.FacebookScores;
+			oldList = new List<FacebookScore>(FacebookMedia.FacebookScores);
 			oldCountImages = FacebookMedia.friendImages.Count;
+			OnEnable();
 		}
 	}
 }

@@ -141,8 +141,8 @@ public class TouchLogic : MonoBehaviour {
 				}
 				
 
-				//Zoom
-				if (Input.touchCount == 2 ) {
+				//Zoom, once a frame: it reads touches 0 and 1 whichever touch the loop is on.
+				if (Input.touchCount == 2 && i == 0) {
 
 					Touch touchZero = Input.GetTouch(0);
 					Touch touchOne = Input.GetTouch(1);

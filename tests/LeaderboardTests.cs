@@ -52,5 +52,14 @@ public class LeaderboardTests : EngineTest {
 		Assert.False(board.LoginScreen.activeSelf);
 		Assert.False(slots[1].InviteButton.activeSelf);
 		Assert.True(slots[2].InviteButton.activeSelf);
+
+		// A friend's score that arrives while the board is open fills the next slot.
+		FB.LogIn("3", "Cy");
+		MenuScene.Manager.GetComponent<FacebookMedia>().SendScores(90);
+		FB.LogIn("1", "Ann");
+		MenuScene.Manager.GetComponent<FacebookMedia>().GetScore();
+		Engine.Frame();
+		Assert.Equal(new[] { "Cy", "Bob", "Ann" }, slots.Select(s => s.ProfileName.text));
+		Assert.False(slots[2].InviteButton.activeSelf);
 	}
 }
