@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Text.Json;
 
 /// <summary>
 /// Sends the player's score and reads the friends' scores and pictures. Lives on "GameManager".
@@ -19,7 +20,7 @@ public class FacebookMedia : MonoBehaviour {
 	public void GetScore() {
 		FB.API("/app/scores", HttpMethod.GET, result => {
 			FacebookScores.Clear();
-			foreach (var entry in FBJson.Parse(result.Text).GetProperty("data").EnumerateArray()) {
+			foreach (var entry in JsonDocument.Parse(result.Text).RootElement.GetProperty("data").EnumerateArray()) {
 				FacebookScore score = new FacebookScore();
 				score.userID = entry.GetProperty("user").GetProperty("id").GetString();
 				score.userName = entry.GetProperty("user").GetProperty("name").GetString();

@@ -54,10 +54,3 @@ public static class FB {
 		scores.Clear();
 	}
 }
-
-/// <summary>The SDK's small JSON reader.</summary>
-public static class FBJson {
-	public static JsonElement Parse(string text) {
-		return JsonDocument.Parse(text).RootElement;
-	}
-}
