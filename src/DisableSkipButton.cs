@@ -12,7 +12,7 @@ public class DisableSkipButton : MonoBehaviour {
 
 	void Update() {
 		// Skip is allowed when a rewarded video is ready or the current level already has a star.
-		if (Advertisement.isReady("rewardedVideoZone") || MapDatabase.LoadStars(Application.loadedLevel) > 0) {
+		if (Advertisement.isReady(AddManager.rewardAddPlacement) || MapDatabase.LoadStars(Application.loadedLevel) > 0) {
 			_button.interactable = true;
 		} else {
 			_button.interactable = false;
