@@ -3,7 +3,7 @@ using UnityEngine;
 public class TouchLogic : MonoBehaviour {
 
 	private const float TouchRadius = 0.1f;
-	private const float MinSrollY = 1.5f;
+	private const float MinScrollY = 1.5f;
 	private const float MaxScrollY = 7f;
 	private const float ScrollSpeed = 1f;
 	/// <summary>
@@ -182,12 +182,12 @@ public class TouchLogic : MonoBehaviour {
 
 		// Vertical pan is kept between 1.5 and 7 world units. x is kept from this transform, which
 		// carries the camera.
-		if (this._camera.transform.position.y < MinSrollY) {
-			this._camera.transform.position = new Vector3(transform.position.x, MinSrollY, this._camera.transform.position.z);
+		if (_camera.transform.position.y < MinScrollY) {
+			_camera.transform.position = new Vector3(transform.position.x, MinScrollY, _camera.transform.position.z);
 		}
 		
-		if (this._camera.transform.position.y > MaxScrollY) {
-			this._camera.transform.position = new Vector3(transform.position.x, MaxScrollY, this._camera.transform.position.z);
+		if (_camera.transform.position.y > MaxScrollY) {
+			_camera.transform.position = new Vector3(transform.position.x, MaxScrollY, _camera.transform.position.z);
 		}
 	}
 	
