@@ -63,7 +63,7 @@ public class CampaingInfoPanel : MonoBehaviour {
 			StarsProgress.SetActive(true);
 			// Fill is stars over 3 per level. 30 stars over 20 levels gives 30/60 = 0.5. The float
 			// cast avoids integer division.
-			StarsProgress.transform.FindChild("Image").GetComponent<Image>().fillAmount = ((float)MapDatabase.LoadStars(startLevel, endLevel) / ((endLevel - startLevel + 1) * 3));
+			StarsProgress.transform.FindChild("Image").GetComponent<Image>().fillAmount = (float)MapDatabase.LoadStars(startLevel, endLevel) / ((endLevel - startLevel + 1) * 3);
 			
 			MapsProgress.SetActive(false);
 			

@@ -39,7 +39,7 @@ public class Leaderboard : MonoBehaviour {
 						profilePic = FacebookMedia.friendImages[FacebookMedia.FacebookScores[i].userID];
 					}
 					
-					string profileName = (FacebookMedia.FacebookScores[i].userName);
+					string profileName = FacebookMedia.FacebookScores[i].userName;
 					int score = FacebookMedia.FacebookScores[i].scoreValue;
 					
 					leaderboardScores[i].SetInfo(profilePic, profileName, score.ToString());
