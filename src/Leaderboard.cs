@@ -56,13 +56,10 @@ public class Leaderboard : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// A change found against the snapshot refills the slots as OnEnable does.
+		// A change found against the snapshot refills the slots; OnEnable takes a new snapshot.
 		if (oldLogin != FB.IsLoggedIn || 
 		    !oldList.SequenceEqual(FacebookMedia.FacebookScores) ||
 		    oldCountImages != FacebookMedia.friendImages.Count) {
-			oldLogin = FB.IsLoggedIn;
-			oldList = new List<FacebookScore>(FacebookMedia.FacebookScores);
-			oldCountImages = FacebookMedia.friendImages.Count;
 			OnEnable();
 		}
 	}
